@@ -1,0 +1,60 @@
+using UnityEngine;
+
+/// <summary>
+/// A dial that follows the pointer while held; its arm presses the locks it passes over.
+/// </summary>
+public class Door082Circle : tk2dUIBaseItemControl
+{
+	private bool isBtnActive;
+
+	private Vector3 prePos;
+
+	private void OnEnable()
+	{
+		if ((bool)uiItem)
+		{
+			uiItem.OnDown += OnDown;
+			uiItem.OnRelease += OnRelease;
+		}
+	}
+
+	private void OnDisable()
+	{
+		if ((bool)uiItem)
+		{
+			uiItem.OnDown -= OnDown;
+			uiItem.OnRelease -= OnRelease;
+		}
+	}
+
+	public void OnDown()
+	{
+		isBtnActive = true;
+	}
+
+	public void OnRelease()
+	{
+		isBtnActive = false;
+	}
+
+	private void Update()
+	{
+		if (!isBtnActive)
+		{
+			return;
+		}
+		Vector3 vector = Input.mousePosition;
+		vector = Camera.main.ScreenToWorldPoint(vector);
+		// Angle() is unsigned, so the sign is taken from whether the pointer is above or below the
+		// centre; 93 degrees lines the sprite's arm up with the pointer.
+		float num = Vector2.Angle(Vector2.right, vector - base.transform.position);
+		if (base.transform.position.y < vector.y)
+		{
+			base.transform.eulerAngles = new Vector3(0f, 0f, num - 93f);
+		}
+		else
+		{
+			base.transform.eulerAngles = new Vector3(0f, 0f, 0f - num - 93f);
+		}
+	}
+}
