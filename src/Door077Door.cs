@@ -23,7 +23,7 @@ public class Door077Door : MonoBehaviour
     public void AddedDiamond()
     {
         // Taps count only while the game is in the Description door state.
-        if (gameManager.GetDoorState() == GameManager.DoorState.Description)
+        if (gameManager.GetDoorState() == DoorStates.CLOSED)
         {
             PickedItem activeItem = gameManager.GetInventoryController().GetActiveItem();
             if (activeItem != null && activeItem.name.Equals("DiamondInBasket"))

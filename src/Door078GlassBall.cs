@@ -18,7 +18,7 @@ public class Door078GlassBall : MonoBehaviour
 
     public void Fire()
     {
-        if (gameManager.GetDoorState() == GameManager.DoorState.Description)
+        if (gameManager.GetDoorState() == DoorStates.CLOSED)
         {
             PickedItem picked = gameManager.GetInventoryController().GetActiveItem();
             if (picked != null && picked.name.Equals("Gun"))

@@ -59,7 +59,7 @@ public class Door078Gun : MonoBehaviour
 
     public void ClickGun()
     {
-        if (gameManager.GetDoorState() == GameManager.DoorState.Description)
+        if (gameManager.GetDoorState() == DoorStates.CLOSED)
         {
             PickedItem activeItem = gameManager.GetInventoryController().GetActiveItem();
             // gunOpen stops the bullet from being handed out twice.

@@ -27,7 +27,7 @@ public class Door078OpenLock : MonoBehaviour
 
     public void ClickDoor()
     {
-        if (gameManager.GetDoorState() == GameManager.DoorState.Description)
+        if (gameManager.GetDoorState() == DoorStates.CLOSED)
         {
             PickedItem activeItem = gameManager.GetInventoryController().GetActiveItem();
 

@@ -1,0 +1,20 @@
+using UnityEngine;
+
+/// <summary>
+/// A room's own character (room 39's beggar), on the room's controller object.
+/// </summary>
+public class Character : MonoBehaviour {
+
+	// The character's object; may be left unset.
+	public GameObject character;
+
+	[HideInInspector]
+	public bool isShown;
+
+	public void ShowCharacter () {
+		isShown = true;
+		if (character != null) {
+			character.SetActive (true);
+		}
+	}
+}

@@ -1,0 +1,39 @@
+using UnityEngine;
+
+/// <summary>
+/// The helper character that brings a room's hint message (the game's own class, not the engine's).
+/// </summary>
+public class CharacterController : MonoBehaviour {
+
+	public static CharacterController Instance { get; private set; }
+
+	// The character's window; may be left unset.
+	public GameObject character;
+
+	[HideInInspector]
+	public bool isShown;
+	[HideInInspector]
+	public int messageId;
+	[HideInInspector]
+	public CharacterTab tab;
+
+	void Awake () {
+		Instance = this;
+	}
+
+	public void ShowCharacter (int messageId, CharacterTab tab) {
+		this.messageId = messageId;
+		this.tab = tab;
+		isShown = true;
+		if (character != null) {
+			character.SetActive (true);
+		}
+	}
+
+	public void HideCharacter () {
+		isShown = false;
+		if (character != null) {
+			character.SetActive (false);
+		}
+	}
+}

@@ -1,0 +1,21 @@
+using UnityEngine;
+
+/// <summary>
+/// One hint star of a room: shown when the room starts, completed when its step is done.
+/// </summary>
+public class TutorialStar : MonoBehaviour {
+
+	[HideInInspector]
+	public bool isShown;
+	[HideInInspector]
+	public bool isComplete;
+
+	public void Show () {
+		isShown = true;
+		gameObject.SetActive (true);
+	}
+
+	public void Complete () {
+		isComplete = true;
+	}
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+
+/// <summary>
+/// A room's video hint, on the room's hint animator. Bought help plays it instead of the animator.
+/// </summary>
+public class VideoTutorial : MonoBehaviour {
+
+	// The video's object; may be left unset.
+	public GameObject video;
+
+	[HideInInspector]
+	public bool isShown;
+
+	public void ShowVideoTutorial () {
+		isShown = true;
+		if (video != null) {
+			video.SetActive (true);
+		}
+	}
+}
