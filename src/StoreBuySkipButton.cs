@@ -15,8 +15,8 @@ public class StoreBuySkipButton : MonoBehaviour {
 				if(PlayerPrefs.GetInt("LastOpenedRoomID", 1) < gameManager.GetActiveRoom().GetComponent<RoomController>().roomID + 1){
 					PlayerPrefs.SetInt("LastOpenedRoomID", gameManager.GetActiveRoom().GetComponent<RoomController>().roomID + 1);
 				}
-				// Key pads the room ID to three digits, so room 7 becomes Room007State.
-				PlayerPrefs.SetInt("Room" + string.Format("{0, 3:D3}", gameManager.GetActiveRoom().GetComponent<RoomController>().roomID) + "State", 1);
+				// Saves the next room's state, as a solved room does; the key pads the ID to three digits, so skipping room 7 saves Room008State.
+				PlayerPrefs.SetInt("Room" + string.Format("{0, 3:D3}", gameManager.GetActiveRoom().GetComponent<RoomController>().roomID + 1) + "State", 1);
 				// Progress is saved before the door opens.
 				PlayerPrefs.Save();
 				gameManager.GetActiveRoom().GetComponent<RoomController>().OpenDoor();
