@@ -22,7 +22,7 @@ public class Door077Door : MonoBehaviour
 
     public void AddedDiamond()
     {
-        // Taps count only while the game is in the Description door state.
+        // Taps count only while the door is closed (DoorStates.CLOSED).
         if (gameManager.GetDoorState() == DoorStates.CLOSED)
         {
             PickedItem activeItem = gameManager.GetInventoryController().GetActiveItem();

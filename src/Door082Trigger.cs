@@ -75,7 +75,7 @@ public class Door082Trigger : MonoBehaviour
 		for (int i = 0; i < locks.Length; i++)
 		{
 			// Cancels any press animation still running so CloseLock's tween is not overridden.
-			LeanTween.cancel(locks[i].gameObject);
+			LeanTween.cancel(locks[i].button);
 			locks[i].CloseLock();
 		}
 	}

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Delays a by-name call on this component by the given seconds.
+/// Lets an animation event schedule the elemental's Hit after timeToHit seconds.
 /// </summary>
 public class Door088Wrapper : MonoBehaviour
 {
@@ -9,7 +9,7 @@ public class Door088Wrapper : MonoBehaviour
 
     public void ElemHit(float timeToHit)
     {
-        Invoke("Hit", timeToHit);
+        elem.Invoke("Hit", timeToHit);
     }
 
 }

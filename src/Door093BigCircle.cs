@@ -49,9 +49,9 @@ public class Door093BigCircle : MonoBehaviour
 		// Three states cycle 0→1→2→0, turning to 241°, 121° and back to 0°.
 		switch(circleState)
 		{
-		case 0:LeanTween.rotateZ(gameObject,241f,0.7f).setOnComplete(()=>{door.enabled=true;});circleState+=1;break;
-		case 1:LeanTween.rotateZ(gameObject,121f,0.7f).setOnComplete(()=>{door.enabled=true;});circleState+=1;break;
-		case 2:LeanTween.rotateZ(gameObject,0f,0.7f).setOnComplete(()=>{door.enabled=true;});circleState=0;break;
+		case 0:LeanTween.rotateZ(gameObject,241f,0.7f).setOnComplete(()=>{door.enabled=true;CheckCircles();});circleState+=1;break;
+		case 1:LeanTween.rotateZ(gameObject,121f,0.7f).setOnComplete(()=>{door.enabled=true;CheckCircles();});circleState+=1;break;
+		case 2:LeanTween.rotateZ(gameObject,0f,0.7f).setOnComplete(()=>{door.enabled=true;CheckCircles();});circleState=0;break;
 		}
 	}
 
