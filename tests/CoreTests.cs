@@ -38,4 +38,20 @@ public class CoreTests : World
 		Assert.True(stone == null);
 		Assert.Null(inventory.cells[1].currentItem);
 	}
+
+	[Fact]
+	public void ItemPutsItsHintStatesOnTheRoom()
+	{
+		PickedItem item = Item("Torch");
+		item.stateOnPickup = 3;
+		item.stateOnSelect = 4;
+		item.stateOnDeselect = 5;
+		Frames();
+		item.Click();
+		Assert.Equal(3, room.tutorialAnimator.GetInteger("State"));
+		item.currentCell.Click();
+		Assert.Equal(4, room.tutorialAnimator.GetInteger("State"));
+		item.currentCell.Click();
+		Assert.Equal(5, room.tutorialAnimator.GetInteger("State"));
+	}
 }
