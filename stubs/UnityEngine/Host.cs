@@ -24,7 +24,7 @@ namespace UnityEngine
 		static bool Running(MonoBehaviour b) { return !b.destroyed && b.enabled && b.gameObject.activeInHierarchy; }
 
 		// Calls the parameterless method of that name, private or public, as the engine does.
-		public static void Call(MonoBehaviour target, string method)
+		static void Call(MonoBehaviour target, string method)
 		{
 			for (Type t = target.GetType(); t != null; t = t.BaseType) {
 				MethodInfo m = t.GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
