@@ -8,11 +8,7 @@ public class Character : MonoBehaviour {
 	// The character's object; may be left unset.
 	public GameObject character;
 
-	[HideInInspector]
-	public bool isShown;
-
 	public void ShowCharacter () {
-		isShown = true;
 		if (character != null) {
 			character.SetActive (true);
 		}

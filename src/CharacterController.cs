@@ -11,11 +11,7 @@ public class CharacterController : MonoBehaviour {
 	public GameObject character;
 
 	[HideInInspector]
-	public bool isShown;
-	[HideInInspector]
 	public int messageId;
-	[HideInInspector]
-	public CharacterTab tab;
 
 	void Awake () {
 		Instance = this;
@@ -23,15 +19,12 @@ public class CharacterController : MonoBehaviour {
 
 	public void ShowCharacter (int messageId, CharacterTab tab) {
 		this.messageId = messageId;
-		this.tab = tab;
-		isShown = true;
 		if (character != null) {
 			character.SetActive (true);
 		}
 	}
 
 	public void HideCharacter () {
-		isShown = false;
 		if (character != null) {
 			character.SetActive (false);
 		}

@@ -31,7 +31,6 @@ public class Door048LockController : MonoBehaviour
             }
         }
 
-        controller.tutorialAnimator.SetInteger("State", 0);
         AudioSource.PlayClipAtPoint(gameManager.sndMagic, Camera.main.transform.position);
         // The dials are locked so the code can't change once it is right.
         foreach (Door048Number number in numbers)

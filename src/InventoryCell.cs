@@ -27,10 +27,11 @@ public class InventoryCell : MonoBehaviour {
 		}
 		currentItem = null;
 		item.currentCell = null;
-		item.currentState = 0;
 		if (isUse) {
 			item.Used ();
 			Destroy (item.gameObject);
+		} else {
+			item.currentState = 0;
 		}
 	}
 }

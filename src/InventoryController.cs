@@ -48,7 +48,7 @@ public class InventoryController : MonoBehaviour {
 		}
 	}
 
-	internal InventoryCell GetFreeCell () {
+	public InventoryCell GetFreeCell () {
 		if (cells == null) {
 			return null;
 		}
@@ -64,7 +64,7 @@ public class InventoryController : MonoBehaviour {
 	/// A tap on a cell. Its item is deselected if it was selected, combined with the selected item
 	/// if the two make something, and otherwise selected in place of the selected one.
 	/// </summary>
-	internal void ClickCell (InventoryCell cell) {
+	public void ClickCell (InventoryCell cell) {
 		PickedItem item = cell.currentItem;
 		if (item == null) {
 			return;

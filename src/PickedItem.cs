@@ -58,7 +58,7 @@ public class PickedItem : MonoBehaviour {
 		return cell != null ? cell.id : 0;
 	}
 
-	internal void PutInto (InventoryCell cell) {
+	public void PutInto (InventoryCell cell) {
 		// The room is looked up while the item still sits in it.
 		GetRoom ();
 		cell.currentItem = this;
@@ -77,7 +77,7 @@ public class PickedItem : MonoBehaviour {
 		}
 	}
 
-	internal void Select () {
+	public void Select () {
 		currentState = 2;
 		SetHint (stateOnSelect);
 		if (OnSelect != null) {
@@ -85,13 +85,13 @@ public class PickedItem : MonoBehaviour {
 		}
 	}
 
-	internal void Used () {
+	public void Used () {
 		if (OnUse != null) {
 			OnUse ();
 		}
 	}
 
-	internal void Combined () {
+	public void Combined () {
 		if (OnCombine != null) {
 			OnCombine ();
 		}

@@ -6,12 +6,9 @@ using UnityEngine;
 public class TutorialStar : MonoBehaviour {
 
 	[HideInInspector]
-	public bool isShown;
-	[HideInInspector]
 	public bool isComplete;
 
 	public void Show () {
-		isShown = true;
 		gameObject.SetActive (true);
 	}
 

@@ -8,11 +8,7 @@ public class VideoTutorial : MonoBehaviour {
 	// The video's object; may be left unset.
 	public GameObject video;
 
-	[HideInInspector]
-	public bool isShown;
-
 	public void ShowVideoTutorial () {
-		isShown = true;
 		if (video != null) {
 			video.SetActive (true);
 		}

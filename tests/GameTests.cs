@@ -16,6 +16,8 @@ public class GameTests : World
 		store.helpTab = Add<TipsWindowTabController>("HelpTab", store.gameObject);
 		store.skipTab = Add<TipsWindowTabController>("SkipTab", store.gameObject);
 		character = Add<CharacterController>("Character", gm.gameObject);
+		character.character = new GameObject("Window");
+		character.character.SetActive(false);
 		Add<TutorialManager>("Tutorial", gm.gameObject);
 	}
 
@@ -27,7 +29,7 @@ public class GameTests : World
 		Frames();
 		character.ShowCharacter(1, CharacterTab.MESSAGE);
 		button.uiItem.Click();
-		Assert.False(character.isShown);
+		Assert.False(character.character.activeSelf);
 		Assert.True(store.helpTab.gameObject.activeSelf);
 		Assert.False(store.skipTab.gameObject.activeSelf);
 		Assert.Equal(("StoreShow", 33f), GameAnalytics.Events[0]);
@@ -38,6 +40,8 @@ public class GameTests : World
 	{
 		StoreBuyHelpButton help = Add<StoreBuyHelpButton>("Help", gm.gameObject);
 		VideoTutorial video = Add<VideoTutorial>(gm.rooms[1].tutorialAnimator.gameObject);
+		video.video = new GameObject("Video");
+		video.video.SetActive(false);
 		room.tutorialAnimator.transform.localPosition = new Vector3(5, 2, 0);
 		gm.rooms[1].tutorialMessageId = 7;
 		Frames();
@@ -47,10 +51,10 @@ public class GameTests : World
 		Assert.Equal(("BuyHelp", 33f), GameAnalytics.Events[0]);
 		gm.activeRoomIndex = 1;
 		help.BuyTip();
-		Assert.True(video.isShown);
+		Assert.True(video.video.activeSelf);
 		gm.rooms[1].tutorialAnimator = null;
 		help.BuyTip();
-		Assert.True(character.isShown);
+		Assert.True(character.character.activeSelf);
 		Assert.Equal(7, character.messageId);
 	}
 

@@ -566,6 +566,8 @@ public class Rooms15To32Tests : World
 		Frames(0.6f);
 		Assert.False(spider30.gameObject.activeSelf || spider30.web.activeSelf);
 		Assert.True(Col(spider30.key.GetComponent<PickedItem>()).enabled);
+		Frames(8f);
+		Assert.Equal(4, room.tutorialAnimator.GetInteger("State"));
 		Hold(spider30.key.GetComponent<PickedItem>());
 		door30.OpenLock();
 		AssertOpened(30);

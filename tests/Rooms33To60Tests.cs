@@ -159,6 +159,8 @@ public class Rooms33To60Tests : World
 	{
 		Enter(39);
 		Character beggar = Add<Character>(room.gameObject);
+		beggar.character = new GameObject("Beggar");
+		beggar.character.SetActive(false);
 		Door039HitBtn hero = Make<Door039HitBtn>("Hero");
 		Door039Elemental foe = Make<Door039Elemental>("Elemental");
 		Door039Button[] blocks = new Door039Button[3];
@@ -182,7 +184,7 @@ public class Rooms33To60Tests : World
 		Fight(hero.GetComponent<Collider>(), hero.ClickHitBtn, () => foe.isHit && foe.usedBtn == 0,
 			Array.ConvertAll(blocks, b => b.GetComponent<tk2dSprite>()), i => blocks[i].ClickBtn());
 		AssertOpened(39);
-		Assert.True(beggar.isShown);
+		Assert.True(beggar.character.activeSelf);
 		Assert.Equal(22, hero.health);
 		Assert.Contains(gm.sndShowStake, AudioSource.PlayedClips);
 	}

@@ -15,7 +15,12 @@ public class Rooms86To98Tests : World
 		room = gm.rooms[gm.activeRoomIndex];
 	}
 
-	TutorialStar Star() { return Add<TutorialStar>("Star"); }
+	TutorialStar Star()
+	{
+		TutorialStar star = Add<TutorialStar>("Star");
+		star.gameObject.SetActive(false);
+		return star;
+	}
 
 	GameObject Spr(string name, float alpha = 1f, GameObject parent = null)
 	{
@@ -57,7 +62,7 @@ public class Rooms86To98Tests : World
 		Drag(shields[1].uiItem, new Vector2(4.1f, 0.8f));
 		AssertOpened(86);
 		Assert.Equal(new Vector3(4, 1, 0), shields[1].transform.localPosition);
-		Assert.True(shields[1].star.isShown && shields[1].star.isComplete);
+		Assert.True(shields[1].star.gameObject.activeSelf && shields[1].star.isComplete);
 	}
 
 	[Fact]
@@ -362,7 +367,7 @@ public class Rooms86To98Tests : World
 		Hold(key);
 		onward.ClickDoor();
 		Frames(1.1f);
-		Assert.True(r[2].gameObject.activeSelf && exit.starExit.isShown);
+		Assert.True(r[2].gameObject.activeSelf && exit.starExit.gameObject.activeSelf);
 		exit.ClickDoor();
 		AssertOpened(97);
 		Assert.True(key == null);

@@ -20,7 +20,6 @@ namespace UnityEngine
 		readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
 		public void SetInteger(string name, int value) { parameters[name] = value; }
 		public int GetInteger(string name) { return parameters.TryGetValue(name, out object v) ? (int)v : 0; }
-		public void SetBool(string name, bool value) { parameters[name] = value; }
 		public void SetTrigger(string name) { parameters[name] = true; }
 	}
 
