@@ -158,6 +158,8 @@ public class Door026Move : MonoBehaviour
     
     private void CheckRays()
     {
+        // A finished pattern is not checked again, so its transition is queued only once.
+        if (isEnd) return;
         // Patterns come with either 6 or 7 rays. Any other count than 6 is treated as 7.
         if(rays.Length == 6)
         { 

@@ -57,7 +57,7 @@ public class Door032Curtain : tk2dUIBaseItemControl {
 
 		// Caps the width at 1 and sets y back to 1.
 		if(this.transform.localScale.x > 1f) {
-			this.transform.localScale = new Vector2 (1f, 1f);
+			this.transform.localScale = new Vector3 (1f, 1f, newPos.z);
 		}
 		else if(this.transform.localScale.x < 0.8f) {
 			// Drag updates are stopped first so they can't fight the tween that follows.

@@ -22,16 +22,16 @@ public class Door039HP : MonoBehaviour {
 		if (time <= 0 && !isDeath) {
 			time = 0.2f;
 			if (HP > 0) {
-				if (HP < 100f) {
-					HP += 0.5f;
-				} else if (HP < 75f) {
-					HP += 1f;
-				} else if (HP < 50f) {
-					HP += 1.5f;
+				if (HP < 15f) {
+					HP += 3f;
 				} else if (HP < 25f) {
 					HP += 2f;
-				} else if (HP < 15f) {
-					HP += 3f;
+				} else if (HP < 50f) {
+					HP += 1.5f;
+				} else if (HP < 75f) {
+					HP += 1f;
+				} else if (HP < 100f) {
+					HP += 0.5f;
 				}
 				LeanTween.scaleX(HPscale,HP/100,0.1f);
 			} else {

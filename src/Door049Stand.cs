@@ -12,10 +12,12 @@ public class Door049Stand : MonoBehaviour
 
     private bool isUse;
     private GameManager gameManager;
+    private float startY;
 
     /// <summary>
     /// A placed crystal dragged more than 0.1 units away counts as removed. The bobbing stops, the
-    /// stand empties and the hint is refreshed. isUse guarantees crystal is not null here.
+    /// stand goes back to its height and empties, and the hint is refreshed. isUse guarantees
+    /// crystal is not null here.
     /// </summary>
     void Update()
     {
@@ -24,6 +26,7 @@ public class Door049Stand : MonoBehaviour
         {
             isUse = false;
             LeanTween.cancel(gameObject);
+            transform.localPosition = new Vector3(transform.localPosition.x, startY, transform.localPosition.z);
             crystal = null;
             standController.Tutorial();
         }
@@ -32,6 +35,7 @@ public class Door049Stand : MonoBehaviour
     private void Start()
     {
         gameManager = GameManager.Instance;
+        startY = transform.localPosition.y;
     }
 
     public void AddedCrystal()

@@ -40,6 +40,8 @@ public class Door057CraftMashine : MonoBehaviour
     public ParticleSystem craftSparks;
 
     public bool isActive = true;
+    // A recipe's animation is running; set by Craft, cleared when ReturnItems sends the slot items back.
+    private bool isCrafting;
 
     // Use this for initialization
     void Start()
@@ -89,13 +91,14 @@ public class Door057CraftMashine : MonoBehaviour
     }
 
     /// <summary>
-    /// Checks only that both slots are filled. Whether the pair forms a recipe is decided in
-    /// MakeCraft.
+    /// Checks only that both slots are filled and no craft is running. Whether the pair forms a
+    /// recipe is decided in MakeCraft.
     /// </summary>
     public void Craft()
     {
-        if(cellItems[0] != null && cellItems[1] != null)
+        if(!isCrafting && cellItems[0] != null && cellItems[1] != null)
         {
+            isCrafting = true;
             AudioSource.PlayClipAtPoint(gameManager.sndTap, Camera.main.transform.position);
             MakeCraft();
         }
@@ -106,14 +109,16 @@ public class Door057CraftMashine : MonoBehaviour
     }
 
     /// <summary>
-    /// Expects both slots to be non-null, because it dereferences them without checking.
+    /// Sends back the slot items; a slot emptied while the craft ran is skipped.
     /// </summary>
     public void ReturnItems()
     {
         for (int i = 0; i < 2; i++)
         {
-            cellItems[i].ReturnItemToStartPos(0.3f);
+            if (cellItems[i] != null)
+                cellItems[i].ReturnItemToStartPos(0.3f);
         }
+        isCrafting = false;
     }
 
     public void RemoveItemFromCraftCell(Door057Item item)

@@ -83,6 +83,8 @@ public class Door081Stella : tk2dUIBaseItemControl
 			// starting another one.
 			ButtonRelease();
 			isTop = true;
+			// The finger that reached the top is where a swipe would start, so lifting it is a tap.
+			prePos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 		}
 		else if (base.transform.localPosition.y < bottomLimit)
 		{

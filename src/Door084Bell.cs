@@ -20,7 +20,7 @@ public class Door084Bell : tk2dUIBaseItemControl
 
 	private int switcher;
 
-	private string value = "0";
+	private string value = "1";
 
 	private void Start()
 	{
@@ -140,7 +140,7 @@ public class Door084Bell : tk2dUIBaseItemControl
 			});
 		}
 		// Index 10 is the digit in "Bell_Face_N", so "Bell_Face_3" gives "3". A tap before any
-		// swipe sends the default "0".
+		// swipe sends the first face's "1".
 		value = picName.Substring(10, 1);
 	}
 }

@@ -241,8 +241,9 @@ public class Door088Elemental : MonoBehaviour
 
     void Update()
     {
-        // Strikes only in room 88, every 1.5 to 3.1 s, while alive.
-        if (gameManager.GetActiveRoomId() == 88 && timer <= 0f && health > 0)
+        // Strikes only in room 88, every 1.5 to 3.1 s, while alive, and not before the last strike
+        // has landed.
+        if (gameManager.GetActiveRoomId() == 88 && timer <= 0f && health > 0 && !isHit)
         {
             timer = Random.Range(1.5f, 3.1f);
             ElementalStrike();

@@ -47,7 +47,7 @@ public class Door095Cage : MonoBehaviour
 			transform.localEulerAngles = new Vector3(0,0,transform.position.y<mousePos.y?angle+90:-angle+90);
 			// Clamps to 0° or 330°, letting the lever swing only between rest and the trigger
 			// zone.
-			if(transform.localEulerAngles.z>0)
+			if(transform.localEulerAngles.z>=0)
 			{
 				if(transform.localEulerAngles.z<250)
 					transform.localEulerAngles = new Vector3(0,0,0);

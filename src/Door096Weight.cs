@@ -60,6 +60,7 @@ public class Door096Weight : tk2dUIBaseItemControl
 	void Start () 
 	{
 		gameManager = GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>();
+		startPos = transform.localPosition;
 	}
 	
 	void OnEnable()

@@ -351,8 +351,10 @@ public class Rooms15To32Tests : World
 	public void Room26TracingBothPatternsOpensTheDoor()
 	{
 		Build26();
+		// Point 1 can be entered twice: the finger goes on past the finished pattern to it.
+		first26.pointsPosition[1].counter = 2;
 		Frames();
-		Trace26(first26, 6);
+		Trace26(first26, 7);
 		Frames(0.6f);
 		Door026Move last = first26.nextPatern.GetComponent<Door026Move>();
 		Assert.True(last.gameObject.activeSelf);
@@ -710,6 +712,9 @@ public class Rooms15To32Tests : World
 		Door032Tutorial tut = parts32.tutorialController;
 		tk2dUIBaseItemControl[] drags = tut.obstacles.Skip(1).Take(4).Select(c => c.GetComponent<tk2dUIBaseItemControl>()).ToArray();
 		Vector3[] by = { new Vector3(0.3f, 0), new Vector3(-1.6f, 0), new Vector3(1.2f, 0), new Vector3(0, 1) };
+		// Widened past 1, the curtain is held at its full size.
+		Drag(drags[0].uiItem, drags[0].transform.position - by[0]);
+		Assert.Equal(Vector3.one, drags[0].transform.localScale);
 		for (int i = 0; i < 4; i++) {
 			Drag(drags[i].uiItem, drags[i].transform.position + by[i]);
 			Frames(0.6f);

@@ -201,6 +201,10 @@ public class Rooms33To60Tests : World
 		goblin.healthController = hp; goblin.controller = room;
 		goblin.goblinSprite = Go("GoblinSprite"); goblin.hpLine = Go("HPLine");
 		Frames();
+		// Below 15 health the goblin heals 3 a tick.
+		hp.Hit(90);
+		Frames(0.2f);
+		Assert.Equal(13f, hp.HP);
 		goblin.OnDown();
 		// The finger swipes back and forth across the goblin.
 		for (int f = 0; f < 600 && !hp.isDeath; f++) {
@@ -601,7 +605,19 @@ public class Rooms33To60Tests : World
 	public void Room57KeyIsCraftedAndPlaced()
 	{
 		Dictionary<string, Door057Item> items = Craft57(out Door057CraftMashine machine);
-		string[] recipes = { "Fire", "Wind", "Water", "Ground", "Water", "Enargy", "Clay", "Enargy",
+		// While a recipe runs, craft is pressed again, and a placed element is dropped on the machine again.
+		Drag(items["Fire"].uiItem, machine.transform.position);
+		Drag(items["Wind"].uiItem, machine.transform.position);
+		machine.Craft();
+		machine.Craft();
+		Frames(1.5f);
+		Drag(items["Water"].uiItem, machine.transform.position);
+		Drag(items["Ground"].uiItem, machine.transform.position);
+		machine.Craft();
+		Drag(items["Water"].uiItem, machine.transform.position);
+		Frames(1.5f);
+		Assert.All(new[] { "Fire", "Wind", "Water", "Ground", "Enargy", "Clay" }, n => Assert.Equal(-2f, items[n].transform.position.y));
+		string[] recipes = { "Water", "Enargy", "Clay", "Enargy",
 			"Life", "Golem", "Fire", "Ground", "Human", "Metall", "Axe", "Metall" };
 		for (int i = 0; i < recipes.Length; i += 2) Craft(items, machine, recipes[i], recipes[i + 1]);
 		Door057Item key = items["Key"];

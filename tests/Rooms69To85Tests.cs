@@ -392,7 +392,7 @@ public class Rooms69To85Tests : World
 		bell.secondPic = Sprite("SecondPic", null, faces);
 		bell.secondPic.color = new Color(1, 1, 1, 0);
 		Door084BellController c = Add<Door084BellController>("Bells");
-		c.validValue = "231";
+		c.validValue = "1231";
 		c.controller = room;
 		c.bell = bell.GetComponent<Collider>();
 		c.starFace = Star();
@@ -723,7 +723,7 @@ public class Rooms69To85Tests : World
 		sc.switchLevelRegion = Go("Arrow", false, 1, 5, 5);
 		Door081Stella[] s = new Door081Stella[2];
 		for (int i = 0; i < 2; i++) {
-			s[i] = Ui<Door081Stella>("Stella" + i, i * 2 - 1, 0);
+			s[i] = Ui<Door081Stella>("Stella" + i, i * 4 - 2, 0);
 			s[i].topLimit = 1;
 			s[i].bottomLimit = 0;
 			s[i].firstPic = Go("FirstPic" + i);
@@ -737,9 +737,12 @@ public class Rooms69To85Tests : World
 		foreach (Door081Stella st in s) {
 			float x = st.transform.position.x;
 			Finger(st.uiItem, x, 0, true);
-			Finger(st.uiItem, x, 2);
+			Finger(st.uiItem, x, 1.5f);
 			st.uiItem.Release();
 			Assert.Equal(1, st.transform.localPosition.y);
+			// Lifting the finger that dragged the panel up is no swipe.
+			Frames(0.4f);
+			Assert.False(st.isRightPic);
 			Finger(st.uiItem, x, 1, true);
 			Finger(st.uiItem, x + 1, 1);
 			st.uiItem.Release();
@@ -769,12 +772,14 @@ public class Rooms69To85Tests : World
 	}
 
 	[Fact]
-	public void Room84FaceOnTheStoneThenTheBellsRingTwoThreeOne()
+	public void Room84FaceOnTheStoneThenTheBellsRingOneTwoThreeOne()
 	{
 		var (face, item, bell) = Bell84();
 		Hold(item);
 		face.AddedFace();
 		Assert.True(item == null);
+		// A tap before any swipe rings the first face.
+		Ring(bell, 0);
 		Ring(bell, 1);
 		Ring(bell, 0);
 		Ring(bell, 1);
@@ -843,6 +848,9 @@ public class Rooms69To85Tests : World
 		Ring(bell, 0);
 		Ring(bell, 0);
 		Assert.Equal(0, gm.GetDoorState());
+		Ring(bell, -1);
+		Ring(bell, 0);
+		Ring(bell, 1);
 		Ring(bell, 0);
 		Ring(bell, 1);
 		Ring(bell, 0);

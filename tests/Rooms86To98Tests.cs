@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -147,6 +148,13 @@ public class Rooms86To98Tests : World
 		// The elemental's animation event lands an undodged strike.
 		wrapper.ElemHit(0.2f);
 		Frames(0.5f);
+		Assert.Equal(20, hero.health);
+		// The next strike's timer runs out before a dodged strike lands: the dodge still counts.
+		Door088Elemental elem = hero.elementalController;
+		for (int f = 0; f < 60 * 5 && !dodge.Any(d => Alpha(d.gameObject) > 0.9f); f++) Frames();
+		dodge.First(d => Alpha(d.gameObject) < 0.9f).ClickBtn();
+		typeof(Door088Elemental).GetField("timer", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(elem, 0f);
+		for (int f = 0; f < 60 * 5 && elem.isHit; f++) Frames();
 		Assert.Equal(20, hero.health);
 		for (int f = 0; f < 60 * 300 && !room.IsCompleteLevel(); f++) {
 			if (hero.GetComponent<Collider>().enabled) hero.ClickHitBtn();
