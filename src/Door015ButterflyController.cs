@@ -48,7 +48,7 @@ public class Door015ButterflyController : MonoBehaviour {
             butterFly [1].inLamp &&
             butterFly [2].inLamp &&
             butterFly [3].inLamp &&
-			gameManager.GetDoorState() == 0) {
+			gameManager.GetDoorState() == DoorStates.CLOSED) {
 			PickedItem activeItem = gameManager.GetInventoryController ().GetActiveItem ();
 			if (activeItem != null && activeItem.name.Equals("TopLamp")) {
 				starLamp.Complete ();

@@ -17,7 +17,7 @@ public class Door017AmuletStone : MonoBehaviour {
 	/// responding.
 	/// </summary>
 	public void HitAmuletStone () {
-		if(gameManager.GetDoorState() == 0){
+		if(gameManager.GetDoorState() == DoorStates.CLOSED){
 			PickedItem activeItem = gameManager.GetInventoryController ().GetActiveItem ();
 			if (activeItem != null && activeItem.name.Equals("StoneItem")) {
 				AudioSource.PlayClipAtPoint (gameManager.sndBlow, Camera.main.transform.position);

@@ -11,7 +11,7 @@ public class Door019Lever : MonoBehaviour {
 	public void TakeLever(){
 		// Only the stake item frees the lever; PickedItem is enabled first and clicked a tenth of
 		// a second later.
-		if(gameManager.GetDoorState() == 0){
+		if(gameManager.GetDoorState() == DoorStates.CLOSED){
 			PickedItem activeItem = gameManager.GetInventoryController ().GetActiveItem ();
 			if (activeItem != null && activeItem.name.Equals("StakeItem")) {
 				AudioSource.PlayClipAtPoint (gameManager.sndClick, Camera.main.transform.position);

@@ -19,7 +19,7 @@ public class Door019Lock : MonoBehaviour {
 	/// Only the lever item fits; the collider turns off so it cannot be placed twice.
 	/// </summary>
 	public void AddedLever(){
-		if(gameManager.GetDoorState() == 0){
+		if(gameManager.GetDoorState() == DoorStates.CLOSED){
 			PickedItem activeItem = gameManager.GetInventoryController ().GetActiveItem ();
 			if (activeItem != null && activeItem.name.Equals("LeverItem")) {
                 controller.tutorialAnimator.SetInteger("State", 0);

@@ -16,7 +16,7 @@ public class Door027Lock : MonoBehaviour
     /// </summary>
     public void OpenLock()
     {
-        if (gameManager.GetDoorState() == 0)
+        if (gameManager.GetDoorState() == DoorStates.CLOSED)
         {
             PickedItem item = gameManager.GetInventoryController().GetActiveItem();
             if (item != null && item.name.Equals("Key"))

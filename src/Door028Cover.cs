@@ -20,7 +20,7 @@ public class Door028Cover : MonoBehaviour
     /// </summary>
     public void ClickCover()
     {
-        if (gameManager.GetDoorState() == 0)
+        if (gameManager.GetDoorState() == DoorStates.CLOSED)
         {
             PickedItem item = gameManager.GetInventoryController().GetActiveItem();
             if (item != null && item.name.Equals(itemName))

@@ -18,7 +18,7 @@ public class Door028Door : MonoBehaviour
     /// </summary>
     public void OpenLock()
     {
-        if (gameManager.GetDoorState() == 0)
+        if (gameManager.GetDoorState() == DoorStates.CLOSED)
         {
             PickedItem item = gameManager.GetInventoryController().GetActiveItem();
             if (item != null && item.name.Equals("Key"))

@@ -17,7 +17,7 @@ public class Door028Flame : MonoBehaviour
     /// </summary>
     public void ClickFlame()
     {
-        if (gameManager.GetDoorState() == 0)
+        if (gameManager.GetDoorState() == DoorStates.CLOSED)
         {
             PickedItem item = gameManager.GetInventoryController().GetActiveItem();
             if (item != null && item.name.Equals("Torch"))

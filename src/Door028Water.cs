@@ -8,7 +8,7 @@ public class Door028Water : MonoBehaviour
 {
     public ParticleSystem water;
     private GameManager gameManager;
-    private int i;
+    private int pourCount;
     private float alpha;
     public GameObject cup;
     public RoomController controller;
@@ -20,7 +20,7 @@ public class Door028Water : MonoBehaviour
 
     public void ClickCupWater()
     {
-        if (gameManager.GetDoorState() == 0)
+        if (gameManager.GetDoorState() == DoorStates.CLOSED)
         {
             PickedItem item = gameManager.GetInventoryController().GetActiveItem();
             if (item != null && item.name.Equals("Cup"))
@@ -47,12 +47,12 @@ public class Door028Water : MonoBehaviour
     }
     private void Sound()
     {
-        // The counter i runs 0, 1, 2, then the else branch, giving three pours about 1.17 s apart.
+        // The counter pourCount runs 0, 1, 2, then the else branch, giving three pours about 1.17 s apart.
         // Alpha climbs 0.33, 0.66, 0.99.
-        if(i < 3)
+        if(pourCount < 3)
         {
             water.Play();
-            i++;
+            pourCount++;
             Invoke("Repeat", 1.17f);
         }
         else

@@ -28,7 +28,7 @@ public class Door070Gnome : MonoBehaviour {
 
 	public void ClickGnome() {
 		// Door state 0 is the only state in which clicks are handled here.
-		if(gameManager.GetDoorState() == 0) {
+		if(gameManager.GetDoorState() == DoorStates.CLOSED) {
 			PickedItem item = gameManager.GetInventoryController().GetActiveItem();
 			if(item != null && item.name.Equals("FlackItem")) {
 				starGnome.Complete();

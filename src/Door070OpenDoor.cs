@@ -12,7 +12,7 @@ public class Door070OpenDoor : MonoBehaviour {
 	/// Opens only with an active inventory item named Key, which is used up.
 	/// </summary>
 	public void ClickDoor() {
-		if(gameManager.GetDoorState() == 0) {
+		if(gameManager.GetDoorState() == DoorStates.CLOSED) {
 			PickedItem item = gameManager.GetInventoryController().GetActiveItem();
 			if(item != null && item.name.Equals("Key")) {
 				gameManager.GetInventoryController().GetActiveCell().ExtractItem(true);

@@ -44,7 +44,7 @@ public class Door071BlokerRock : MonoBehaviour {
 	}
 
 	public void ClickRock() {
-		if(gameManager.GetDoorState() == 0) {
+		if(gameManager.GetDoorState() == DoorStates.CLOSED) {
 			PickedItem item = gameManager.GetInventoryController().GetActiveItem();
 			// The pick is used up and the rock's collider is disabled, so it breaks only once.
 			if(item != null && item.name.Equals("Pick")) {

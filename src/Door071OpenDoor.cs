@@ -13,7 +13,7 @@ public class Door071OpenDoor : MonoBehaviour {
 	/// Needs an active item named Key, which is used up.
 	/// </summary>
 	public void ClickDoor() {
-		if(gameManager.GetDoorState() == 0) {
+		if(gameManager.GetDoorState() == DoorStates.CLOSED) {
 			PickedItem item = gameManager.GetInventoryController().GetActiveItem();
 			if(item != null && item.name.Equals("Key")) {
 				gameManager.GetInventoryController().GetActiveCell().ExtractItem(true);

@@ -103,7 +103,7 @@ public class Door077Handle : MonoBehaviour
             isDown = false;
             // The diamond is collected only when it is still in state 0 and fully visible (alpha
             // reaches 1 once the wood is broken). The lever then stays locked.
-            if (diamond.currentState == 0)
+            if (diamond.currentState == PickUpState.Backed)
             {
                 if (diamond.GetComponent<tk2dSprite>().color.a >= 1)
                 {

@@ -25,10 +25,10 @@ public class Door095CageRocks : MonoBehaviour
 	public void ClickCage()
 	{
 		// Ignored once the door state is no longer 0.
-		if(gameManager.GetDoorState()==0)
+		if(gameManager.GetDoorState()==DoorStates.CLOSED)
 		{
-			PickedItem obj = gameManager.GetInventoryController().GetActiveItem();
-			if(obj!=null && obj.name.Equals("Brick1"))
+			PickedItem activeItem = gameManager.GetInventoryController().GetActiveItem();
+			if(activeItem!=null && activeItem.name.Equals("Brick1"))
 			{
 				// Consumes the held brick before its sprite fades in.
 				gameManager.GetInventoryController().GetActiveCell().ExtractItem(true);
@@ -37,7 +37,7 @@ public class Door095CageRocks : MonoBehaviour
 			}
 			else
 			{
-				if(obj!=null && obj.name.Equals("Brick2"))
+				if(activeItem!=null && activeItem.name.Equals("Brick2"))
 				{
 					gameManager.GetInventoryController().GetActiveCell().ExtractItem(true);
 					AudioSource.PlayClipAtPoint(gameManager.sndTick,Camera.main.transform.position);
@@ -45,7 +45,7 @@ public class Door095CageRocks : MonoBehaviour
 				}
 				else
 				{
-					if(obj!=null && obj.name.Equals("Brick3"))
+					if(activeItem!=null && activeItem.name.Equals("Brick3"))
 					{
 						gameManager.GetInventoryController().GetActiveCell().ExtractItem(true);
 						AudioSource.PlayClipAtPoint(gameManager.sndTick,Camera.main.transform.position);
@@ -53,7 +53,7 @@ public class Door095CageRocks : MonoBehaviour
 					}
 					else
 					{
-						if(obj==null)
+						if(activeItem==null)
 						{
 							// A brick counts as placed once its alpha is above zero, even partway
 							// through its fade.

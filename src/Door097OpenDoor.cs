@@ -24,10 +24,10 @@ public class Door097OpenDoor : MonoBehaviour
 	
 	public void ClickDoor()
 	{
-		if(gameManager.GetDoorState()==0)
+		if(gameManager.GetDoorState()==DoorStates.CLOSED)
 		{
-			PickedItem obj = gameManager.GetInventoryController().GetActiveItem();
-			if(obj!=null && obj.name.Equals("Key"))
+			PickedItem activeItem = gameManager.GetInventoryController().GetActiveItem();
+			if(activeItem!=null && activeItem.name.Equals("Key"))
 			{
 				starExit.Complete();
 				

@@ -30,7 +30,7 @@ public class SwitchLevelController : tk2dUIBaseItemControl {
   void Click()
   {
 		// Moves on only when door state is 2 and game state is 0; otherwise a click does nothing.
-		if (gameManager.GetDoorState() == 2 && gameManager.GetGameState () == 0) {
+		if (gameManager.GetDoorState() == DoorStates.OPEN && gameManager.GetGameState () == 0) {
 			gameManager.GoToNextRoom ();			
 			// Objects are hidden and the arrow turned off after switching, so it can't be clicked
 			// again.
