@@ -1,4 +1,3 @@
-using System;
 using DG.Tweening;
 using UnityEngine;
 
@@ -43,7 +42,7 @@ public class Door081Stella : tk2dUIBaseItemControl
 
 	private void OnEnable()
 	{
-		if ((bool)uiItem)
+		if (uiItem)
 		{
 			uiItem.OnDown += ButtonDown;
 			uiItem.OnRelease += ButtonRelease;
@@ -52,7 +51,7 @@ public class Door081Stella : tk2dUIBaseItemControl
 
 	private void OnDisable()
 	{
-		if ((bool)uiItem)
+		if (uiItem)
 		{
 			uiItem.OnDown -= ButtonDown;
 			uiItem.OnRelease -= ButtonRelease;
@@ -72,13 +71,13 @@ public class Door081Stella : tk2dUIBaseItemControl
 	private void UpdateBtnPosition()
 	{
 		// Only y follows the finger, so x and z are put back from the current position.
-		Vector3 vector = CalculateNewPos();
-		vector.x = base.transform.localPosition.x;
-		vector.z = base.transform.localPosition.z;
-		base.transform.localPosition = vector;
-		if (base.transform.localPosition.y > topLimit)
+		Vector3 newPos = CalculateNewPos();
+		newPos.x = transform.localPosition.x;
+		newPos.z = transform.localPosition.z;
+		transform.localPosition = newPos;
+		if (transform.localPosition.y > topLimit)
 		{
-			base.transform.localPosition = new Vector3(base.transform.localPosition.x, topLimit, base.transform.localPosition.z);
+			transform.localPosition = new Vector3(transform.localPosition.x, topLimit, transform.localPosition.z);
 			// Reaching the top ends the drag for good, because isTop stops ButtonDown from
 			// starting another one.
 			ButtonRelease();
@@ -86,20 +85,20 @@ public class Door081Stella : tk2dUIBaseItemControl
 			// The finger that reached the top is where a swipe would start, so lifting it is a tap.
 			prePos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 		}
-		else if (base.transform.localPosition.y < bottomLimit)
+		else if (transform.localPosition.y < bottomLimit)
 		{
-			base.transform.localPosition = new Vector3(base.transform.localPosition.x, bottomLimit, base.transform.localPosition.z);
+			transform.localPosition = new Vector3(transform.localPosition.x, bottomLimit, transform.localPosition.z);
 		}
 	}
 
 	private Vector3 CalculateNewPos()
 	{
-		Vector2 position = uiItem.Touch.position;
-		Camera uICameraForControl = tk2dUIManager.Instance.GetUICameraForControl(base.gameObject);
+		Vector2 touchPos = uiItem.Touch.position;
+		Camera uiCamera = tk2dUIManager.Instance.GetUICameraForControl(gameObject);
 		// The depth passed is the distance from the UI camera, so the touch lands in the panel's
 		// plane.
-		Vector3 result = uICameraForControl.ScreenToWorldPoint(new Vector3(position.x, position.y, base.transform.localPosition.z - uICameraForControl.transform.localPosition.z));
-		result.z = base.transform.localPosition.z;
+		Vector3 result = uiCamera.ScreenToWorldPoint(new Vector3(touchPos.x, touchPos.y, transform.localPosition.z - uiCamera.transform.localPosition.z));
+		result.z = transform.localPosition.z;
 		result += offset;
 		return result;
 	}
@@ -117,8 +116,8 @@ public class Door081Stella : tk2dUIBaseItemControl
 			// The offset is cleared first so CalculateNewPos gives the raw touch point, and the
 			// stored offset then keeps the panel from jumping under the finger.
 			offset = Vector3.zero;
-			Vector3 b = CalculateNewPos();
-			offset = base.transform.localPosition - b;
+			Vector3 newPos = CalculateNewPos();
+			offset = transform.localPosition - newPos;
 			AudioSource.PlayClipAtPoint(gameManager.sndTap, Camera.main.transform.position);
 		}
 		else
@@ -142,14 +141,14 @@ public class Door081Stella : tk2dUIBaseItemControl
 		else
 		{
 			AudioSource.PlayClipAtPoint(gameManager.sndTap, Camera.main.transform.position);
-			Vector2 v = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+			Vector2 releasePos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 			// Movements of 0.2 world units or less count as taps and are ignored.
-			if (Vector2.Distance(prePos, v) > 0.2f)
+			if (Vector2.Distance(prePos, releasePos) > 0.2f)
 			{
 				// Angle() gives 0 to 180; the cross-product sign moves downward swipes into 180 to
 				// 360, so 0 is right, 90 is up, 180 is left and 270 is down.
-				float angle = Vector2.Angle(v - prePos, Vector2.right);
-				if (Vector3.Cross(v - prePos, Vector2.right).z > 0f)
+				float angle = Vector2.Angle(releasePos - prePos, Vector2.right);
+				if (Vector3.Cross(releasePos - prePos, Vector2.right).z > 0f)
 				{
 					angle = 360f - angle;
 				}
@@ -189,7 +188,7 @@ public class Door081Stella : tk2dUIBaseItemControl
 		{
 		case 0:
 			LeanTween.alpha(firstPic, 0f, 0.3f);
-			LeanTween.alpha(secondPic, 1f, 0.3f).setOnComplete((Action)delegate
+			LeanTween.alpha(secondPic, 1f, 0.3f).setOnComplete(() =>
 			{
 				GetComponent<Collider>().enabled = true;
 				// Checked only after the fade, so the door opens once the picture is fully shown.
@@ -200,7 +199,7 @@ public class Door081Stella : tk2dUIBaseItemControl
 			break;
 		case 1:
 			LeanTween.alpha(firstPic, 1f, 0.3f);
-			LeanTween.alpha(secondPic, 0f, 0.3f).setOnComplete((Action)delegate
+			LeanTween.alpha(secondPic, 0f, 0.3f).setOnComplete(() =>
 			{
 				GetComponent<Collider>().enabled = true;
 				stellesController.CheckStelles();

@@ -49,6 +49,6 @@ public class Door081StellaController : MonoBehaviour
 		}
 		PlayerPrefs.SetInt("Room082State", 1);
 		PlayerPrefs.Save();
-		base.enabled = false;
+		enabled = false;
 	}
 }

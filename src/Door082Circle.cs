@@ -11,7 +11,7 @@ public class Door082Circle : tk2dUIBaseItemControl
 
 	private void OnEnable()
 	{
-		if ((bool)uiItem)
+		if (uiItem)
 		{
 			uiItem.OnDown += OnDown;
 			uiItem.OnRelease += OnRelease;
@@ -20,7 +20,7 @@ public class Door082Circle : tk2dUIBaseItemControl
 
 	private void OnDisable()
 	{
-		if ((bool)uiItem)
+		if (uiItem)
 		{
 			uiItem.OnDown -= OnDown;
 			uiItem.OnRelease -= OnRelease;
@@ -43,18 +43,17 @@ public class Door082Circle : tk2dUIBaseItemControl
 		{
 			return;
 		}
-		Vector3 vector = Input.mousePosition;
-		vector = Camera.main.ScreenToWorldPoint(vector);
+		Vector3 pointerPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 		// Angle() is unsigned, so the sign is taken from whether the pointer is above or below the
 		// centre; 93 degrees lines the sprite's arm up with the pointer.
-		float num = Vector2.Angle(Vector2.right, vector - base.transform.position);
-		if (base.transform.position.y < vector.y)
+		float angle = Vector2.Angle(Vector2.right, pointerPos - transform.position);
+		if (transform.position.y < pointerPos.y)
 		{
-			base.transform.eulerAngles = new Vector3(0f, 0f, num - 93f);
+			transform.eulerAngles = new Vector3(0f, 0f, angle - 93f);
 		}
 		else
 		{
-			base.transform.eulerAngles = new Vector3(0f, 0f, 0f - num - 93f);
+			transform.eulerAngles = new Vector3(0f, 0f, -angle - 93f);
 		}
 	}
 }

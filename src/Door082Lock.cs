@@ -24,7 +24,7 @@ public class Door082Lock : MonoBehaviour
 
 	public void CloseLock()
 	{
-		LeanTween.moveLocalY(button, 0f, 0.3f).setOnComplete((System.Action)delegate
+		LeanTween.moveLocalY(button, 0f, 0.3f).setOnComplete(() =>
 		{
 			// isUsed is cleared only after the button is back up, so a pass during the animation
 			// cannot add a value.

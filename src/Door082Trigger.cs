@@ -89,6 +89,6 @@ public class Door082Trigger : MonoBehaviour
 		}
 		PlayerPrefs.SetInt("Room083State", 1);
 		PlayerPrefs.Save();
-		base.enabled = false;
+		enabled = false;
 	}
 }

@@ -81,6 +81,6 @@ public class Door083Controller : MonoBehaviour
 		}
 		PlayerPrefs.SetInt("Room084State", 1);
 		PlayerPrefs.Save();
-		base.enabled = false;
+		enabled = false;
 	}
 }

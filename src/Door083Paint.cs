@@ -39,7 +39,7 @@ public class Door083Paint : MonoBehaviour
 	public void ActivePaint()
 	{
 		star.Complete();
-		LeanTween.alpha(base.gameObject, 1f, 0.3f);
+		LeanTween.alpha(gameObject, 1f, 0.3f);
 		LeanTween.alpha(activeValve, 1f, 0.3f);
 		// Other paints are turned off before this one is marked active, so DeactivePaints never
 		// finds this one.
@@ -50,7 +50,7 @@ public class Door083Paint : MonoBehaviour
 	public void DeactivePaint()
 	{
 		IsActive = false;
-		LeanTween.alpha(base.gameObject, 0f, 0.3f);
+		LeanTween.alpha(gameObject, 0f, 0.3f);
 		LeanTween.alpha(activeValve, 0f, 0.3f);
 	}
 }

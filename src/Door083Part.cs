@@ -28,7 +28,7 @@ public class Door083Part : MonoBehaviour
 	private void Active()
 	{
 		isActive = true;
-		base.gameObject.GetComponent<tk2dSprite>().color = Color.white;
+		gameObject.GetComponent<tk2dSprite>().color = Color.white;
 		GetComponent<MeshCollider>().enabled = true;
 	}
 
@@ -37,10 +37,10 @@ public class Door083Part : MonoBehaviour
 		for (int i = 0; i < controller.paints.Length; i++)
 		{
 			// Exact Color comparison, so paint colours have to match validColor exactly.
-			if (controller.paints[i].IsActive && controller.paints[i].color != base.GetComponent<tk2dSprite>().color)
+			if (controller.paints[i].IsActive && controller.paints[i].color != GetComponent<tk2dSprite>().color)
 			{
 				AudioSource.PlayClipAtPoint(gameManager.sndPaint, Camera.main.transform.position);
-				base.GetComponent<tk2dSprite>().color = controller.paints[i].color;
+				GetComponent<tk2dSprite>().color = controller.paints[i].color;
 				controller.CheckParts();
 			}
 		}
@@ -48,7 +48,7 @@ public class Door083Part : MonoBehaviour
 
 	public bool IsValidColor()
 	{
-		if (base.GetComponent<tk2dSprite>().color == validColor)
+		if (GetComponent<tk2dSprite>().color == validColor)
 		{
 			return true;
 		}

@@ -1,4 +1,3 @@
-using System;
 using DG.Tweening;
 using UnityEngine;
 
@@ -36,12 +35,12 @@ public class Door084Bell : tk2dUIBaseItemControl
 	public void ButtonRelease()
 	{
 		AudioSource.PlayClipAtPoint(gameManager.sndTap, Camera.main.transform.position);
-		Vector2 v = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+		Vector2 releasePos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 		// Movements of 0.2 world units or less count as taps, which ring the bell.
-		if (Vector2.Distance(prePos, v) > 0.2f)
+		if (Vector2.Distance(prePos, releasePos) > 0.2f)
 		{
-			float angle = Vector2.Angle(v - prePos, Vector2.right);
-			if (Vector3.Cross(v - prePos, Vector2.right).z > 0f)
+			float angle = Vector2.Angle(releasePos - prePos, Vector2.right);
+			if (Vector3.Cross(releasePos - prePos, Vector2.right).z > 0f)
 			{
 				angle = 360f - angle;
 			}
@@ -125,7 +124,7 @@ public class Door084Bell : tk2dUIBaseItemControl
 		{
 			firstPic.SetSprite(picName);
 			LeanTween.alpha(firstPic.gameObject, 1f, 0.3f);
-			LeanTween.alpha(secondPic.gameObject, 0f, 0.3f).setOnComplete((Action)delegate
+			LeanTween.alpha(secondPic.gameObject, 0f, 0.3f).setOnComplete(() =>
 			{
 				GetComponent<Collider>().enabled = true;
 			});
@@ -134,7 +133,7 @@ public class Door084Bell : tk2dUIBaseItemControl
 		{
 			secondPic.SetSprite(picName);
 			LeanTween.alpha(firstPic.gameObject, 0f, 0.3f);
-			LeanTween.alpha(secondPic.gameObject, 1f, 0.3f).setOnComplete((Action)delegate
+			LeanTween.alpha(secondPic.gameObject, 1f, 0.3f).setOnComplete(() =>
 			{
 				GetComponent<Collider>().enabled = true;
 			});

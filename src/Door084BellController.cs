@@ -65,6 +65,6 @@ public class Door084BellController : MonoBehaviour
 		}
 		PlayerPrefs.SetInt("Room085State", 1);
 		PlayerPrefs.Save();
-		base.enabled = false;
+		enabled = false;
 	}
 }

@@ -24,7 +24,7 @@ public class Door084StoneFace : MonoBehaviour
 			isActive = true;
 			starFace.Show();
 			starStone.Show();
-			item.OnPickup += delegate
+			item.OnPickup += () =>
 			{
 				starStone.Complete();
 			};
@@ -42,7 +42,7 @@ public class Door084StoneFace : MonoBehaviour
 	/// </summary>
 	public void AddedFace()
 	{
-		if (gameManager.GetDoorState() != 0)
+		if (gameManager.GetDoorState() != DoorStates.CLOSED)
 		{
 			return;
 		}
@@ -56,8 +56,8 @@ public class Door084StoneFace : MonoBehaviour
 		starFace.Complete();
 		gameManager.GetInventoryController().GetActiveCell().ExtractItem(true);
 		AudioSource.PlayClipAtPoint(gameManager.sndTouch, Camera.main.transform.position);
-		LeanTween.alpha(base.gameObject, 1f, 0.3f);
+		LeanTween.alpha(gameObject, 1f, 0.3f);
 		GetComponent<Collider>().enabled = false;
-		base.enabled = false;
+		enabled = false;
 	}
 }

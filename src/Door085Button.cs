@@ -54,7 +54,7 @@ public class Door085Button : MonoBehaviour
 		{
 			// The lock and its lower part step together, and both the slot above lockState and the
 			// slot above bottomPartLockState must be free of a blocking cylinder.
-			if (!(btnController.cylinders[locker.bottomPartLockState + 1] == null) && btnController.cylinders[locker.bottomPartLockState + 1].cylinderState == lockerState)
+			if (btnController.cylinders[locker.bottomPartLockState + 1] != null && btnController.cylinders[locker.bottomPartLockState + 1].cylinderState == lockerState)
 			{
 				return;
 			}
@@ -70,7 +70,7 @@ public class Door085Button : MonoBehaviour
 		}
 		if (locker.bottomPartLockState < 4 && lockerState == 1)
 		{
-			if (!(btnController.cylinders[locker.bottomPartLockState + 1] == null) && btnController.cylinders[locker.bottomPartLockState + 1].cylinderState == lockerState)
+			if (btnController.cylinders[locker.bottomPartLockState + 1] != null && btnController.cylinders[locker.bottomPartLockState + 1].cylinderState == lockerState)
 			{
 				return;
 			}
@@ -117,7 +117,7 @@ public class Door085Button : MonoBehaviour
 		}
 		else if (locker.bottomPartLockState > 0 && lockerState == 0)
 		{
-			if (!(btnController.cylinders[locker.bottomPartLockState - 1] == null) && btnController.cylinders[locker.bottomPartLockState - 1].cylinderState == lockerState)
+			if (btnController.cylinders[locker.bottomPartLockState - 1] != null && btnController.cylinders[locker.bottomPartLockState - 1].cylinderState == lockerState)
 			{
 				return;
 			}
@@ -165,51 +165,51 @@ public class Door085Button : MonoBehaviour
 			// At -1 the two locker kinds rest at different heights.
 			if (lockerState == 0)
 			{
-				LeanTween.moveLocalY(locker.gameObject, -3.3f, 0.4f).setOnComplete((System.Action)delegate
+				LeanTween.moveLocalY(locker.gameObject, -3.3f, 0.4f).setOnComplete(() =>
 				{
 					btnController.SetOnColliders();
 				});
 			}
 			else
 			{
-				LeanTween.moveLocalY(locker.gameObject, 0.55f, 0.4f).setOnComplete((System.Action)delegate
+				LeanTween.moveLocalY(locker.gameObject, 0.55f, 0.4f).setOnComplete(() =>
 				{
 					btnController.SetOnColliders();
 				});
 			}
 			break;
 		case 0:
-			LeanTween.moveLocalY(locker.gameObject, state1, 0.4f).setOnComplete((System.Action)delegate
+			LeanTween.moveLocalY(locker.gameObject, state1, 0.4f).setOnComplete(() =>
 			{
 				btnController.SetOnColliders();
 			});
 			break;
 		case 1:
-			LeanTween.moveLocalY(locker.gameObject, state2, 0.4f).setOnComplete((System.Action)delegate
+			LeanTween.moveLocalY(locker.gameObject, state2, 0.4f).setOnComplete(() =>
 			{
 				btnController.SetOnColliders();
 			});
 			break;
 		case 2:
-			LeanTween.moveLocalY(locker.gameObject, state3, 0.4f).setOnComplete((System.Action)delegate
+			LeanTween.moveLocalY(locker.gameObject, state3, 0.4f).setOnComplete(() =>
 			{
 				btnController.SetOnColliders();
 			});
 			break;
 		case 3:
-			LeanTween.moveLocalY(locker.gameObject, state4, 0.4f).setOnComplete((System.Action)delegate
+			LeanTween.moveLocalY(locker.gameObject, state4, 0.4f).setOnComplete(() =>
 			{
 				btnController.SetOnColliders();
 			});
 			break;
 		case 4:
-			LeanTween.moveLocalY(locker.gameObject, state5, 0.4f).setOnComplete((System.Action)delegate
+			LeanTween.moveLocalY(locker.gameObject, state5, 0.4f).setOnComplete(() =>
 			{
 				btnController.SetOnColliders();
 			});
 			break;
 		case 5:
-			LeanTween.moveLocalY(locker.gameObject, 2.6f, 0.4f).setOnComplete((System.Action)delegate
+			LeanTween.moveLocalY(locker.gameObject, 2.6f, 0.4f).setOnComplete(() =>
 			{
 				btnController.SetOnColliders();
 			});

@@ -99,6 +99,6 @@ public class Door085Controller : MonoBehaviour
 		}
 		PlayerPrefs.SetInt("Room086State", 1);
 		PlayerPrefs.Save();
-		base.enabled = false;
+		enabled = false;
 	}
 }
