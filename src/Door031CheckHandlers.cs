@@ -14,8 +14,8 @@ public class Door031CheckHandlers : MonoBehaviour {
 		// The puzzle is solved when all four handler sprites have spriteId 3. Only indices 0..3
 		// are read, so the array needs at least four.
 		if(handlers[0].spriteId == 3 && handlers[1].spriteId == 3 && handlers[2].spriteId == 3 && handlers[3].spriteId == 3) {
-			foreach(tk2dSprite s in handlers) {
-				s.GetComponent<Collider> ().enabled = false;
+			foreach(tk2dSprite handler in handlers) {
+				handler.GetComponent<Collider> ().enabled = false;
 			}
 
 			OpenThisDoor ();

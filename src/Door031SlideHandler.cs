@@ -105,12 +105,12 @@ public class Door031SlideHandler : tk2dUIBaseItemControl {
 		}
 		isBtnActive = true;
 
-		// offset is zeroed first so c is the raw touch point. The stored offset stops the knob
+		// offset is zeroed first so newPos is the raw touch point. The stored offset stops the knob
 		// jumping to the finger. For example, a knob at y 1.0 touched at y 1.3 gives an offset of
 		// -0.3.
 		offset = Vector3.zero;
-		Vector3 c = CalculateNewPos();
-		offset = transform.position - c;
+		Vector3 newPos = CalculateNewPos();
+		offset = transform.position - newPos;
 
 		AudioSource.PlayClipAtPoint (this.gameManager.sndClick, Camera.main.transform.position);
 		GetComponent<tk2dSprite> ().SetSprite ("Knob");

@@ -97,11 +97,11 @@ public class Door032Curtain : tk2dUIBaseItemControl {
 		isBtnActive = true;
 
 		offset = Vector3.zero;
-		Vector3 c = CalculateNewPos();
+		Vector3 newPos = CalculateNewPos();
 		// offset is measured against localScale, not position, so the first update keeps the
 		// current scale. For example, scale x 1 with a negated touch x of -2.4 gives an offset of
 		// 3.4.
-		offset = transform.localScale - c;
+		offset = transform.localScale - newPos;
 	}
 
 	public void ButtonRelease()

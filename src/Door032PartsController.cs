@@ -40,8 +40,8 @@ public class Door032PartsController : MonoBehaviour {
 				// mosaic fades out, and only then is tutorial state 22 set.
 				key.SetActive (true);
 
-				foreach(Door032Part p in parts) {
-					p.gameObject.SetActive(false);
+				foreach(Door032Part part in parts) {
+					part.gameObject.SetActive(false);
 				}
 
 				Invoke("Delay", 1f);

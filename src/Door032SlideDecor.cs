@@ -101,10 +101,10 @@ public class Door032SlideDecor : tk2dUIBaseItemControl {
 		isBtnActive = true;
 
 		offset = Vector3.zero;
-		Vector3 c = CalculateNewPos();
+		Vector3 newPos = CalculateNewPos();
 		// Keeps the grab point under the finger. For example, x 2.0 touched at x 2.5 gives an
 		// offset of -0.5.
-		offset = transform.position - c;
+		offset = transform.position - newPos;
 	}
 
 	public void ButtonRelease()

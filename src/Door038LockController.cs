@@ -63,8 +63,8 @@ public class Door038LockController : MonoBehaviour {
                         OpenThisDoor();
                     });
                     // The digits are locked so the code can't change while the lock slides away.
-                    foreach (Door038Number num in numbers) {
-                        num.GetComponent<Collider>().enabled = false;
+                    foreach (Door038Number number in numbers) {
+                        number.GetComponent<Collider>().enabled = false;
                     }
                 }
             }

@@ -29,7 +29,7 @@ public class Door040CellController : MonoBehaviour {
 	private int x;
 	private int y;
 	private int id;
-	private int q;
+	private int moveCount;
 	private int count;
 
 	private GameManager gameManager;
@@ -61,8 +61,8 @@ public class Door040CellController : MonoBehaviour {
 			// Called before the records change, so id is still this move's source cell.
 			Tutorial ();
 			AudioSource.PlayClipAtPoint (gameManager.sndPushToInventory, Camera.main.transform.position);
-			Vector3 cashe = cells [currentCellId].transform.position;
-			LeanTween.move (cells [id].currentElement.gameObject, cashe, 0.5f).setOnComplete (() => {
+			Vector3 targetPosition = cells [currentCellId].transform.position;
+			LeanTween.move (cells [id].currentElement.gameObject, targetPosition, 0.5f).setOnComplete (() => {
 				CheckItems ();
 			});
 			cells [currentCellId].currentElement = cells [id].currentElement;
@@ -112,8 +112,8 @@ public class Door040CellController : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Restores cell records only. Door040Reset moves the items back. Clearing count and q restarts
-	/// the hint path at cells[5].
+	/// Restores cell records only. Door040Reset moves the items back. Clearing count and moveCount
+	/// restarts the hint path at cells[5].
 	/// </summary>
 	public void Reset(){
 		for (int i = 0; i < FIELD_SIZE * FIELD_SIZE; i++) {
@@ -123,17 +123,17 @@ public class Door040CellController : MonoBehaviour {
 			touch.transform.position = cells [5].transform.position;
 		}
 		count = 0;
-		q = 0;
+		moveCount = 0;
 	}
 
 	/// <summary>
 	/// Runs only while the tutorial animator sits at local x 0. a lists the expected source cells
-	/// in order, q counts moves, and count counts correct ones. After one wrong move q and count
-	/// differ, so the hint stays on the reset button until Reset.
+	/// in order, moveCount counts moves, and count counts correct ones. After one wrong move
+	/// moveCount and count differ, so the hint stays on the reset button until Reset.
 	/// </summary>
 	public void Tutorial(){
 		if (controller.tutorialAnimator.transform.localPosition.x == 0) {
-			if (id == a [count] && q == count) {
+			if (id == a [count] && moveCount == count) {
 				if (count < a.Length-1) {
 					  touch.transform.position = cells [a [count + 1]].transform.position;
 					  count++;
@@ -143,7 +143,7 @@ public class Door040CellController : MonoBehaviour {
 			} else {
 				  touch.transform.position = reset.transform.position;
 			}
-			q++;
+			moveCount++;
 		}
 	}
 }

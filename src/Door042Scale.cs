@@ -17,13 +17,13 @@ public class Door042Scale : MonoBehaviour {
 	/// Puts the item in the first free slot of six; if all are full or the puzzle is open it is
 	/// parented but not recorded.
 	/// </summary>
-	public void AddedObject(Door042Item obj) 
+	public void AddedObject(Door042Item item) 
 	{
 		if (weightController.isOpen == false) {
 			for (int i=0; i<items.Length; i++) {
 				if (items[i] == null) {
-					items[i] = obj;
-					obj.onScales = true;
+					items[i] = item;
+					item.onScales = true;
 					items[i].transform.localPosition = new Vector3(0f, 0.1f, -1f);
 					break;
 				}
@@ -31,13 +31,13 @@ public class Door042Scale : MonoBehaviour {
 		}
 	}
 	
-	public void DeleteObject(Door042Item obj) 
+	public void DeleteObject(Door042Item item) 
 	{
 		for (int i=0; i<items.Length; i++) {
 			// Matches by object name, so every item needs a distinct name or the wrong slot is
 			// cleared.
-			if (items[i] != null && items[i].name == obj.name) {
-				obj.onScales = false;
+			if (items[i] != null && items[i].name == item.name) {
+				item.onScales = false;
 				items[i] = null;
 				break;
 			}

@@ -167,8 +167,8 @@ public class Door042WeightController : MonoBehaviour
 
 			isOpen = true;
 			// Colliders off so the solved pieces can no longer be dragged.
-			foreach (Collider c in items) {
-				c.enabled = false;
+			foreach (Collider item in items) {
+				item.enabled = false;
 				this.enabled = false;
 			}
 			// Waits 0.6 s so the balancing tweens finish before the door opens.

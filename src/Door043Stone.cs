@@ -168,19 +168,19 @@ public class Door043Stone : tk2dUIBaseItemControl
 			pos.z = -3 + posX;
 			transform.localPosition = pos;
 
-			foreach (Transform t in targetsPosition) {
+			foreach (Transform target in targetsPosition) {
 				// A hit needs to be within 1 unit in 3D and 0.4 in the screen plane, and only
 				// untouched targets count.
-				if (Vector3.Distance(t.localPosition, transform.localPosition) <= 1f &&
-				    Vector2.Distance(t.localPosition, transform.localPosition) <= 0.4f &&
-				    t.GetComponent<Door043Target>().isCrush == false) {
+				if (Vector3.Distance(target.localPosition, transform.localPosition) <= 1f &&
+				    Vector2.Distance(target.localPosition, transform.localPosition) <= 0.4f &&
+				    target.GetComponent<Door043Target>().isCrush == false) {
 					
-					t.GetComponent<Door043Target>().isCrush = true;
-					t.GetComponent<Door043Target>().star.Complete();
+					target.GetComponent<Door043Target>().isCrush = true;
+					target.GetComponent<Door043Target>().star.Complete();
 					AudioSource.PlayClipAtPoint(gameManager.sndGlass, Camera.main.transform.position);
-					transform.localPosition = t.transform.localPosition;
-					t.GetComponent<Door043Target>().shatters.SetActive(true);
-					t.GetComponent<tk2dSprite>().SetSprite("Sphere_bearer");
+					transform.localPosition = target.transform.localPosition;
+					target.GetComponent<Door043Target>().shatters.SetActive(true);
+					target.GetComponent<tk2dSprite>().SetSprite("Sphere_bearer");
 					Hit();
 				} 
 			}

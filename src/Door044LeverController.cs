@@ -61,8 +61,8 @@ public class Door044LeverController : MonoBehaviour {
 						// order.
 						isOpen = true;
 						
-						foreach (Collider c in levers) {
-							c.enabled = false;
+						foreach (Collider lever in levers) {
+							lever.enabled = false;
 						}
 						
 						muddyGlass.GetComponent<Collider>().enabled = false;

@@ -93,10 +93,10 @@ public class Door051Gear : tk2dUIBaseItemControl
         Camera uiCam = tk2dUIManager.Instance.GetUICameraForControl(gameObject);
         // Projects the touch onto the gear's own depth. The stored offset keeps the grab point
         // under the finger.
-        Vector3 vec = uiCam.ScreenToWorldPoint(new Vector3(touchPos.x, touchPos.y, transform.position.z - uiCam.transform.position.z));
-        vec.z = transform.position.z;
-        vec += offset;
-        return vec;
+        Vector3 newPos = uiCam.ScreenToWorldPoint(new Vector3(touchPos.x, touchPos.y, transform.position.z - uiCam.transform.position.z));
+        newPos.z = transform.position.z;
+        newPos += offset;
+        return newPos;
     }
 
     public void ButtonDown()

@@ -77,11 +77,11 @@ public class Door059SlideIce : tk2dUIBaseItemControl
 
     Vector3 CalculateNewPos()
     {
-        Vector2 spritePos = uiItem.Touch.position;
+        Vector2 touchPos = uiItem.Touch.position;
         Camera cam = tk2dUIManager.Instance.GetUICameraForControl(gameObject);
         Vector3 newPos =
             cam.ScreenToWorldPoint(
-                new Vector3(spritePos.x, spritePos.y, transform.position.z - cam.transform.position.z));
+                new Vector3(touchPos.x, touchPos.y, transform.position.z - cam.transform.position.z));
         newPos.z = transform.position.z;
         newPos += offset;
         return newPos;

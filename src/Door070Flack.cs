@@ -12,7 +12,7 @@ public class Door070Flack : tk2dUIBaseItemControl {
 	public int count;
 	public TutorialStar starWater;
 	private bool isBtnActive;
-	private bool isUse;
+	private bool isStarShown;
 	private bool isUsed;
 
 	private GameManager gameManager;
@@ -20,8 +20,8 @@ public class Door070Flack : tk2dUIBaseItemControl {
 	private Vector3 offset = Vector3.zero;
 
 	void Update() {
-		if(gameManager.GetActiveRoomId().Equals(controller.roomID) && !isUse) {
-			isUse = true;
+		if(gameManager.GetActiveRoomId().Equals(controller.roomID) && !isStarShown) {
+			isStarShown = true;
 			starWater.Show();
 		}
 	}

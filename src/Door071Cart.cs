@@ -64,15 +64,12 @@ public class Door071Cart : MonoBehaviour {
 					}
 				}
 
-				Transform backWheel = this.backWheel.transform;
-				float x = 0f;
-				float y = 0f;
 				float z = frontWheel.transform.localEulerAngles.z;
 				Vector3 velocity = GetComponent<Rigidbody>().velocity;
 				// Wheels turn by the x velocity each frame.
-				Vector3 euler = new Vector3(x, y, z - velocity.x);
+				Vector3 euler = new Vector3(0f, 0f, z - velocity.x);
 				frontWheel.transform.localEulerAngles = euler;
-				backWheel.localEulerAngles = euler;
+				backWheel.transform.localEulerAngles = euler;
 			}
 		}
 	}

@@ -27,9 +27,9 @@ public class Door076ShakePhone : MonoBehaviour {
 		if (gameManager.GetActiveRoomId () == 76 && !IsUsed) {
 			double shake = 2;
 			Vector3 dir = Input.acceleration;
-			float sCore = dir.x * dir.x + dir.y * dir.y + dir.z * dir.z;
-			float rSC = Mathf.Sqrt (sCore);
-			if (rSC >= shake) {
+			float sqrMagnitude = dir.x * dir.x + dir.y * dir.y + dir.z * dir.z;
+			float magnitude = Mathf.Sqrt (sqrMagnitude);
+			if (magnitude >= shake) {
 				DropBreaker();
 			}
 		}

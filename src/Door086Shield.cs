@@ -63,12 +63,12 @@ public class Door086Shield : tk2dUIBaseItemControl
 
     Vector3 CalculateNewPos()
     {
-        Vector2 pos = uiItem.Touch.position;
+        Vector2 touchPos = uiItem.Touch.position;
         Camera cam = tk2dUIManager.Instance.GetUICameraForControl(gameObject);
-        Vector3 vec = cam.ScreenToWorldPoint(new Vector3(pos.x, pos.y, transform.localPosition.z - cam.transform.localPosition.z));
-        vec.z = transform.localPosition.z;
-        vec = vec + offset;
-        return vec;
+        Vector3 newPos = cam.ScreenToWorldPoint(new Vector3(touchPos.x, touchPos.y, transform.localPosition.z - cam.transform.localPosition.z));
+        newPos.z = transform.localPosition.z;
+        newPos = newPos + offset;
+        return newPos;
     }
 
     public void ButtonDown()
