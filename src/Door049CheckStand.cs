@@ -90,7 +90,7 @@ public class Door049CheckStand : MonoBehaviour
     /// <summary>
     /// Index of the stand that currently holds this crystal, or -1 if none does.
     /// </summary>
-    private int TutorialState(PickedItem cry)
+    private int StandIndexOf(PickedItem cry)
     {
         for (int i = 0; i < stands.Length; i++)
             if (cry == stands[i].crystal)
@@ -111,9 +111,9 @@ public class Door049CheckStand : MonoBehaviour
         {
             if (crystals[0].currentState == 0)
             {
-                if (TutorialState(crystals[0]) == -1)
+                if (StandIndexOf(crystals[0]) == -1)
                     controller.tutorialAnimator.SetInteger("State", 10);
-                else controller.tutorialAnimator.SetInteger("State", TutorialState(crystals[0]) + 4);
+                else controller.tutorialAnimator.SetInteger("State", StandIndexOf(crystals[0]) + 4);
             }
             else if (crystals[0].currentState == 1 || crystals[0].currentState == 2)
             {
@@ -125,9 +125,9 @@ public class Door049CheckStand : MonoBehaviour
         {
             if (crystals[1].currentState == 0)
             {
-                if (TutorialState(crystals[1]) == -1)
+                if (StandIndexOf(crystals[1]) == -1)
                     controller.tutorialAnimator.SetInteger("State", 11);
-                else controller.tutorialAnimator.SetInteger("State", TutorialState(crystals[1]) + 4);
+                else controller.tutorialAnimator.SetInteger("State", StandIndexOf(crystals[1]) + 4);
             }
             else if (crystals[1].currentState == 1 || crystals[1].currentState == 2)
             {
@@ -139,9 +139,9 @@ public class Door049CheckStand : MonoBehaviour
         {
             if (crystals[2].currentState == 0)
             {
-                if (TutorialState(crystals[2]) == -1)
+                if (StandIndexOf(crystals[2]) == -1)
                     controller.tutorialAnimator.SetInteger("State", 12);
-                else controller.tutorialAnimator.SetInteger("State", TutorialState(crystals[2]) + 4);
+                else controller.tutorialAnimator.SetInteger("State", StandIndexOf(crystals[2]) + 4);
 
             }
             else if (crystals[2].currentState == 1 || crystals[2].currentState == 2)
@@ -154,9 +154,9 @@ public class Door049CheckStand : MonoBehaviour
         {
             if (crystals[3].currentState == 0)
             {
-                if (TutorialState(crystals[3]) == -1)
+                if (StandIndexOf(crystals[3]) == -1)
                     controller.tutorialAnimator.SetInteger("State", 13);
-                else controller.tutorialAnimator.SetInteger("State", TutorialState(crystals[3]) + 4);
+                else controller.tutorialAnimator.SetInteger("State", StandIndexOf(crystals[3]) + 4);
 
             }
             else if (crystals[3].currentState == 1 || crystals[3].currentState == 2)

@@ -47,9 +47,7 @@ public class Door084StoneFace : MonoBehaviour
 			return;
 		}
 		PickedItem activeItem = gameManager.GetInventoryController().GetActiveItem();
-		// The compare is written as !(x != null) because Unity's overloaded null check also treats
-		// destroyed objects as null.
-		if (!(activeItem != null) || !activeItem.name.Equals(itemName))
+		if (activeItem == null || !activeItem.name.Equals(itemName))
 		{
 			return;
 		}
